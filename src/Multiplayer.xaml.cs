@@ -55,7 +55,7 @@ namespace Mathematical_Quiz
         {
             // Both panels share one puzzle, and result holds its answer for checking either
             // player's entry.
-            result = puz.newPuzzle(out puzzleContent);
+            result = puz.newPuzzle(ref puzzleContent);
             Puzzle1.Text = puzzleContent;
             Points1.Text = "Points: " + Convert.ToString(pts1);
             Res1.Text = "";
