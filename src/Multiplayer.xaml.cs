@@ -65,11 +65,7 @@ namespace Mathematical_Quiz
             Res2.Text = "";
             player2 = 0;
 
-            // One round is used up each time a puzzle is shown, including the first one from
-            // NewGame. With a Counter of 3, two puzzles are answered, then the third Next ends the
-            // game.
-            counter--;
-
+            // counter holds the puzzles still to answer. Once the last is answered, the game ends.
             if (counter == 0)
             {
                 // This must run after the puzzle text is set above, because Results overwrites
@@ -218,6 +214,7 @@ namespace Mathematical_Quiz
                 }
                 // The first OK from either player ends the round for both. Both players get the
                 // same new puzzle and both entries are reset.
+                counter--;
                 Next();
             }
             else
