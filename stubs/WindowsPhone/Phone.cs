@@ -142,5 +142,11 @@ namespace Microsoft.Phone.Marketplace
         {
             return trial;
         }
+
+        // The one way to answer paid, and back: internal, for the tests' own calls alone.
+        internal static void SetTrialForTests(bool isTrial)
+        {
+            trial = isTrial;
+        }
     }
 }
