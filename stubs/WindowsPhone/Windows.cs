@@ -80,11 +80,9 @@ namespace System.Windows
     {
         public RoutedPropertyChangedEventArgs(T oldValue, T newValue)
         {
-            OldValue = oldValue;
             NewValue = newValue;
         }
 
-        public T OldValue { get; }
         public T NewValue { get; }
     }
 
@@ -174,12 +172,10 @@ namespace System.Windows.Media
 
     public class SolidColorBrush : Brush
     {
+        // Nothing is drawn here, so the colour is not kept.
         public SolidColorBrush(Color color)
         {
-            Color = color;
         }
-
-        public Color Color { get; }
     }
 }
 
