@@ -84,6 +84,11 @@ namespace Mathematical_Quiz
                 Puzzle1.Text = "You won!";
                 Puzzle2.Text = "You lost!";
             }
+            else if (pts1 == pts2)
+            {
+                Puzzle1.Text = "Draw!";
+                Puzzle2.Text = "Draw!";
+            }
             else
             {
                 Puzzle2.Text = "You won!";

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -41,6 +42,13 @@ namespace Mathematical_Quiz
             else
             {
                 CheckBox c = sender as CheckBox;
+                // A puzzle needs an operation, so the last one that is on stays on.
+                if (c.IsChecked == false && ((App)App.Current).Operations.Count(o => o) == 1)
+                {
+                    c.IsChecked = true;
+                    MessageBox.Show("You have to choose at least one operation.");
+                    return;
+                }
                 switch (c.Name)
                 {
                         case "Addidtion":

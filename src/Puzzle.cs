@@ -94,8 +94,9 @@ namespace Mathematical_Quiz
         {
 	        int a, b;
 	        Random rand = new Random();
-	        a = rand.Next(1, G(10));
 	        b = rand.Next(2, difficulty + 2);
+	        // a stays below the b-th root of int.MaxValue, so a^b fits in an int.
+	        a = rand.Next(1, Math.Min(G(10), (int)Math.Pow(int.MaxValue, 1.0 / b)));
             s = Convert.ToString(a) + " ^ " + Convert.ToString(b) + " = ";
 	        int v = 1;
             for (int i = 0; i < b; ++i)
@@ -106,8 +107,9 @@ namespace Mathematical_Quiz
         {
 	        int a, b;
 	        Random rand = new Random();
-	        a = rand.Next(1, G(10));
 	        b = rand.Next(2, difficulty + 2);
+	        // a stays below the b-th root of int.MaxValue, so a^b fits in an int.
+	        a = rand.Next(1, Math.Min(G(10), (int)Math.Pow(int.MaxValue, 1.0 / b)));
 	        int v = 1;
 	        for(int i = 0; i<b; ++i)
 		        v *= a;

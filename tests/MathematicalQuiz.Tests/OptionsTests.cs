@@ -73,11 +73,19 @@ namespace MathematicalQuiz.Tests
                 Assert.Equal("Number of puzzles: 10", Phone.Text("Counter"));
                 Phone.Find<CheckBox>("Power").OnClick();
                 Assert.False(Phone.App.Operations[4]);
+
+                Phone.Find<CheckBox>("Addidtion").OnClick();
+                Phone.Find<CheckBox>("Substitution").OnClick();
+                string messages = MessagesOf(() => Phone.Find<CheckBox>("Multiplication").OnClick());
+                Assert.True(Phone.Find<CheckBox>("Multiplication").IsChecked);
+                Assert.Equal(new[] { false, false, true, false, false, false }, Phone.App.Operations);
+                Assert.Equal("MessageBox: You have to choose at least one operation." + Environment.NewLine, messages);
             }
             finally
             {
                 LicenseInformation.SetTrialForTests(true);
                 Phone.App.Operations[4] = false;
+                Phone.App.Operations[0] = Phone.App.Operations[1] = Phone.App.Operations[2] = true;
                 Phone.App.Difficulty = 0;
                 Phone.App.Counter = 5;
             }

@@ -20,6 +20,7 @@ namespace MathematicalQuiz.Tests
         [InlineData(0)]
         [InlineData(2)]
         [InlineData(3)]
+        [InlineData(4)]
         public void EachOperationAloneAsksWhatItAnswersWithinItsRanges(int difficulty)
         {
             int hundreds = 100 * (int)Math.Pow(10, difficulty), tens = 10 * (int)Math.Pow(10, difficulty);
