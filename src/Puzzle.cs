@@ -29,7 +29,7 @@ namespace Mathematical_Quiz
                 case 0:
 	                return Addition(ref s);
                 case 1:
-	                return Substitution(ref s);
+	                return Subtraction(ref s);
                 case 2:
 	                return Multiplication(ref s);
                 case 3:
@@ -46,27 +46,27 @@ namespace Mathematical_Quiz
         {
 	        int a, b;
 	        Random rand = new Random();
-	        a = rand.Next(0, F(100));
-	        b = rand.Next(0, F(100));
+	        a = rand.Next(0, TenfoldPerLevel(100));
+	        b = rand.Next(0, TenfoldPerLevel(100));
             s = Convert.ToString(a) + " + " + Convert.ToString(b) + " = ";
 	        return a+b;
         }
-        private int F(int n)
+        private int TenfoldPerLevel(int n)
         {
             for (int i = 0; i < difficulty; ++i)
                 n *= 10;
             return n;
         }
-        private int Substitution(ref string s) 
+        private int Subtraction(ref string s) 
         {
 	        int a, b;
 	        Random rand = new Random();
-	        a = rand.Next(0, F(100));
+	        a = rand.Next(0, TenfoldPerLevel(100));
 	        b = rand.Next(0, a);
             s = Convert.ToString(a) + " - " + Convert.ToString(b) + " = ";
 	        return a-b;
         }
-        private int G(int n)
+        private int DoubledPerLevel(int n)
         {
             for (int i = 0; i < difficulty; ++i)
                 n *= 2;
@@ -76,8 +76,8 @@ namespace Mathematical_Quiz
         {
 	        int a, b;
 	        Random rand = new Random();
-	        a = rand.Next(0, G(10));
-	        b = rand.Next(0, G(10));
+	        a = rand.Next(0, DoubledPerLevel(10));
+	        b = rand.Next(0, DoubledPerLevel(10));
             s = Convert.ToString(a) + " * " + Convert.ToString(b) + " = ";
 	        return a*b;
         }
@@ -85,8 +85,8 @@ namespace Mathematical_Quiz
         {
 	        int a, b;
 	        Random rand = new Random();
-	        a = rand.Next(0, F(10));
-	        b = rand.Next(1, G(10));
+	        a = rand.Next(0, TenfoldPerLevel(10));
+	        b = rand.Next(1, DoubledPerLevel(10));
             s = Convert.ToString(a * b) + " / " + Convert.ToString(b) + " = ";
 	        return a;
         }
@@ -96,7 +96,7 @@ namespace Mathematical_Quiz
 	        Random rand = new Random();
 	        b = rand.Next(2, difficulty + 2);
 	        // a stays below the b-th root of int.MaxValue, so a^b fits in an int.
-	        a = rand.Next(1, Math.Min(G(10), (int)Math.Pow(int.MaxValue, 1.0 / b)));
+	        a = rand.Next(1, Math.Min(DoubledPerLevel(10), (int)Math.Pow(int.MaxValue, 1.0 / b)));
             s = Convert.ToString(a) + " ^ " + Convert.ToString(b) + " = ";
 	        int v = 1;
             for (int i = 0; i < b; ++i)
@@ -109,7 +109,7 @@ namespace Mathematical_Quiz
 	        Random rand = new Random();
 	        b = rand.Next(2, difficulty + 2);
 	        // a stays below the b-th root of int.MaxValue, so a^b fits in an int.
-	        a = rand.Next(1, Math.Min(G(10), (int)Math.Pow(int.MaxValue, 1.0 / b)));
+	        a = rand.Next(1, Math.Min(DoubledPerLevel(10), (int)Math.Pow(int.MaxValue, 1.0 / b)));
 	        int v = 1;
 	        for(int i = 0; i<b; ++i)
 		        v *= a;
