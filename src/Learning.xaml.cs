@@ -15,7 +15,7 @@ namespace Mathematical_Quiz
     {
         private Puzzle puz;
         private string puzzleContent;
-        private int player1, pts1, result;
+        private int answer1, pts1, result;
         public Learning()
         {
             InitializeComponent();
@@ -24,7 +24,7 @@ namespace Mathematical_Quiz
         }
         private void NewGame()
         {
-            player1 = 0;
+            answer1 = 0;
             pts1 = 0;
             puz = new Puzzle(((App)App.Current).Operations, ((App)App.Current).Difficulty);
 	        Next();
@@ -35,7 +35,7 @@ namespace Mathematical_Quiz
 	        Puzzle1.Text = puzzleContent;
             Points1.Text = "Points: " + Convert.ToString(pts1);
 	        Res1.Text = "";
-	        player1 = 0;
+	        answer1 = 0;
         }
         private void CreateGrid(Grid keyboard)
         {
@@ -81,20 +81,20 @@ namespace Mathematical_Quiz
         private void AddNumeral(object sender, RoutedEventArgs e)
         {
             Button b = sender as Button;
-            if(player1*10 + Convert.ToInt32(b.Content) < Int32.MaxValue && player1*10 + Convert.ToInt32(b.Content) >= 0)
+            if(answer1*10 + Convert.ToInt32(b.Content) < Int32.MaxValue && answer1*10 + Convert.ToInt32(b.Content) >= 0)
             {
-                player1 = player1 * 10 + Convert.ToInt32(b.Content);
+                answer1 = answer1 * 10 + Convert.ToInt32(b.Content);
             }
-            Res1.Text = Convert.ToString(player1);
+            Res1.Text = Convert.ToString(answer1);
         }
         private void Clear(object sender, RoutedEventArgs e)
         {
             Res1.Text = "";
-            player1 = 0;
+            answer1 = 0;
         }
         private void Confirm(object sender, RoutedEventArgs e)
         {
-            if(player1 == result)
+            if(answer1 == result)
             {
                 ++pts1;
                 Player1Win();

@@ -13,9 +13,9 @@ namespace Mathematical_Quiz
     {
         private Puzzle puz;
         private string puzzleContent;
-        private int player1;
+        private int answer1;
         private int pts1;
-        private int player2;
+        private int answer2;
         private int pts2;
         private int result;
         private int counter;
@@ -38,9 +38,9 @@ namespace Mathematical_Quiz
             // during play.
             ready1 = true;
             ready2 = true;
-            player1 = 0;
+            answer1 = 0;
             pts1 = 0;
-            player2 = 0;
+            answer2 = 0;
             pts2 = 0;
             // Round count, operations and difficulty are read again on every new game, so changed
             // settings apply to the next game.
@@ -59,11 +59,11 @@ namespace Mathematical_Quiz
             Puzzle1.Text = puzzleContent;
             Points1.Text = "Points: " + Convert.ToString(pts1);
             Res1.Text = "";
-            player1 = 0;
+            answer1 = 0;
             Puzzle2.Text = puzzleContent;
             Points2.Text = "Points: " + Convert.ToString(pts2);
             Res2.Text = "";
-            player2 = 0;
+            answer2 = 0;
 
             // counter holds the puzzles still to answer. Once the last is answered, the game ends.
             if (counter == 0)
@@ -154,15 +154,15 @@ namespace Mathematical_Quiz
                 // A digit is appended only while the new value stays non-negative and below
                 // int.MaxValue. Otherwise the press is ignored, but the display is still
                 // refreshed.
-                if (player1 * 10 + Convert.ToInt32(b.Content) < int.MaxValue && player1 * 10 + Convert.ToInt32(b.Content) >= 0)
-                    player1 = player1 * 10 + Convert.ToInt32(b.Content);
-                Res1.Text = Convert.ToString(player1);
+                if (answer1 * 10 + Convert.ToInt32(b.Content) < int.MaxValue && answer1 * 10 + Convert.ToInt32(b.Content) >= 0)
+                    answer1 = answer1 * 10 + Convert.ToInt32(b.Content);
+                Res1.Text = Convert.ToString(answer1);
             }
             else
             {
-                if (player2 * 10 + Convert.ToInt32(b.Content) < int.MaxValue && player2 * 10 + Convert.ToInt32(b.Content) >= 0)
-                    player2 = player2 * 10 + Convert.ToInt32(b.Content);
-                Res2.Text = Convert.ToString(player2);
+                if (answer2 * 10 + Convert.ToInt32(b.Content) < int.MaxValue && answer2 * 10 + Convert.ToInt32(b.Content) >= 0)
+                    answer2 = answer2 * 10 + Convert.ToInt32(b.Content);
+                Res2.Text = Convert.ToString(answer2);
             }
         }
 
@@ -173,12 +173,12 @@ namespace Mathematical_Quiz
             if (b.Parent == Keyboard1)
             {
                 Res1.Text = "";
-                player1 = 0;
+                answer1 = 0;
             }
             else
             {
                 Res2.Text = "";
-                player2 = 0;
+                answer2 = 0;
             }
         }
 
@@ -193,7 +193,7 @@ namespace Mathematical_Quiz
 
                 if (b.Parent == Keyboard1)
                 {
-                    if (player1 == result)
+                    if (answer1 == result)
                     {
                         pts1++;
                         Player1Win();
@@ -206,7 +206,7 @@ namespace Mathematical_Quiz
                 }
                 else
                 {
-                    if (player2 == result)
+                    if (answer2 == result)
                     {
                         pts2++;
                         Player2Win();
