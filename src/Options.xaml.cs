@@ -9,13 +9,13 @@ namespace Mathematical_Quiz
     public partial class Options : PhoneApplicationPage
     {
         ApplicationLicense li = new ApplicationLicense();
-        bool MB;
+        bool showMessageBox;
         // Constructor
         public Options()
         {
             InitializeComponent();
             PrepareValues();
-            MB = false;
+            showMessageBox = false;
         }
         private void PrepareValues()
         {
@@ -79,15 +79,14 @@ namespace Mathematical_Quiz
                 if(li.IsInTrialMode)
                 {
                     DifficultySlider.Value = ((App)App.Current).Difficulty + 1;
-                    MB = !MB;
-                    if(MB)
+                    showMessageBox = !showMessageBox;
+                    if(showMessageBox)
                         MessageBox.Show("You have to buy full version to change options.");
                 }
                 else
                 {
                     ((App)App.Current).Difficulty = (int)e.NewValue - 1;
-                    string output = string.Format("Difficulty: {0}", (int)e.NewValue);
-                    Difficulty.Text = output;
+                    Difficulty.Text = string.Format("Difficulty: {0}", (int)e.NewValue);
                 }
             }
         }
@@ -98,15 +97,14 @@ namespace Mathematical_Quiz
                 if(li.IsInTrialMode)
                 {
                     CounterSlider.Value = ((App)App.Current).Counter;
-                    MB = !MB;
-                    if(MB)
+                    showMessageBox = !showMessageBox;
+                    if(showMessageBox)
                         MessageBox.Show("You have to buy full version to change options.");
                 }
                 else
                 {
                         ((App)App.Current).Counter = (int)e.NewValue;
-                        string output = string.Format("Number of puzzles: {0}", (int)e.NewValue);
-                        Counter.Text = output;
+                        Counter.Text = string.Format("Number of puzzles: {0}", (int)e.NewValue);
                 }
             }
         }
